@@ -63,7 +63,7 @@ public class AdsManager : MonoBehaviour {
 	}
 
 	public void LoadMyCrossPromotionAds(){
-		HTTPRequest request = new HTTPRequest(new Uri("https://promo.example/ads.php"), HTTPMethods.Post, OnRequestFinished);
+		HTTPRequest request = new HTTPRequest(new Uri(Constants.CrossPromotionServerUrl), HTTPMethods.Post, OnRequestFinished);
 		request.AddField("package", "com.example.gtracing.bike"); // <- Or you can use by passing a Dictionary
 		request.AddField("platform", "android");
 		request.Send();
