@@ -21,7 +21,7 @@ namespace Heyzap {
 				return;
 			available = false;
 			shown++;
-			Console.WriteLine("Heyzap: " + typeof(T).Name + " shown " + DateTime.Now.ToString("ss.fff"));
+			Console.WriteLine("Heyzap: " + typeof(T).Name + " shown");
 		}
 	}
 
