@@ -44,10 +44,16 @@ namespace BestHTTP {
 
 		public string DataAsText => Encoding.UTF8.GetString(Data);
 
+		Texture2D texture;
+
+		// Decoded once; later reads get the same texture.
 		public Texture2D DataAsTexture2D {
 			get {
-				ImageResult image = ImageResult.FromMemory(Data);
-				return new Texture2D { width = image.Width, height = image.Height };
+				if (!texture) {
+					ImageResult image = ImageResult.FromMemory(Data);
+					texture = new Texture2D { width = image.Width, height = image.Height };
+				}
+				return texture;
 			}
 		}
 	}
