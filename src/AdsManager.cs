@@ -40,7 +40,15 @@ public class AdsManager : MonoBehaviour {
 
 	public void OnRequestFinished(HTTPRequest request,HTTPResponse response)
 	{
-		CrossPromotionDownloadedData downloadedCPData=JsonUtility.FromJson<CrossPromotionDownloadedData>(response.DataAsText);
+		// A failed request has no response, and a reply that isn't JSON sets up no promotion.
+		if(response==null)
+			return;
+		CrossPromotionDownloadedData downloadedCPData;
+		try{
+			downloadedCPData=JsonUtility.FromJson<CrossPromotionDownloadedData>(response.DataAsText);
+		}catch(ArgumentException){
+			return;
+		}
 		// If the server names this game's own package, no promotion is set up, so the game never
 		// advertises itself.
 		if(Constants.PakageName==downloadedCPData.packageName)
@@ -53,13 +61,16 @@ public class AdsManager : MonoBehaviour {
 		// in any order. The pivot (0,0) is the bottom-left corner.
 		new HTTPRequest(new Uri(downloadedCPData.mainMenuAdLink.ToString()) ,(request1, response1) => {
 			
-			Constants.MenuAdsSprite=Sprite.Create(response1.DataAsTexture2D,new Rect(0,0,response1.DataAsTexture2D.width,response1.DataAsTexture2D.height),new Vector2(0,0));}).Send();
+			if(response1!=null)
+				Constants.MenuAdsSprite=Sprite.Create(response1.DataAsTexture2D,new Rect(0,0,response1.DataAsTexture2D.width,response1.DataAsTexture2D.height),new Vector2(0,0));}).Send();
 		
 		new HTTPRequest(new Uri(downloadedCPData.subMenuHorozontalAdLink.ToString()) ,(request1, response1) => {
-			Constants.SubmenuSprite=Sprite.Create(response1.DataAsTexture2D,new Rect(0,0,response1.DataAsTexture2D.width,response1.DataAsTexture2D.height),new Vector2(0,0));}).Send();
+			if(response1!=null)
+				Constants.SubmenuSprite=Sprite.Create(response1.DataAsTexture2D,new Rect(0,0,response1.DataAsTexture2D.width,response1.DataAsTexture2D.height),new Vector2(0,0));}).Send();
 		
 		new HTTPRequest(new Uri(downloadedCPData.quitMenuAdLink.ToString()) ,(request1, response1) => {
-			Constants.QuitAdsSprite=Sprite.Create(response1.DataAsTexture2D,new Rect(0,0,response1.DataAsTexture2D.width,response1.DataAsTexture2D.height),new Vector2(0,0));}).Send();
+			if(response1!=null)
+				Constants.QuitAdsSprite=Sprite.Create(response1.DataAsTexture2D,new Rect(0,0,response1.DataAsTexture2D.width,response1.DataAsTexture2D.height),new Vector2(0,0));}).Send();
 	}
 
 	public void LoadMyCrossPromotionAds(){

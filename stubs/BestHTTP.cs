@@ -29,10 +29,11 @@ namespace BestHTTP {
 
 		public void AddField(string fieldName, string value) => fields[fieldName] = value;
 
-		// Sends in the background; the callback gets the response when it has arrived.
+		// Sends in the background; the callback gets the response when it has arrived, or null when
+		// the request fails.
 		public HTTPRequest Send() {
 			Task<HttpResponseMessage> sending = methodType == HTTPMethods.Post ? client.PostAsync(uri, new FormUrlEncodedContent(fields)) : client.GetAsync(uri);
-			sending.ContinueWith(task => callback(this, new HTTPResponse(task.Result.Content.ReadAsByteArrayAsync().Result)));
+			sending.ContinueWith(task => callback(this, task.IsFaulted ? null : new HTTPResponse(task.Result.Content.ReadAsByteArrayAsync().Result)));
 			return this;
 		}
 	}

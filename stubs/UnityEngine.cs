@@ -84,7 +84,14 @@ namespace UnityEngine {
 	}
 
 	public static class JsonUtility {
-		public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, new JsonSerializerOptions { IncludeFields = true });
+		// Text that isn't JSON throws ArgumentException.
+		public static T FromJson<T>(string json) {
+			try {
+				return JsonSerializer.Deserialize<T>(json, new JsonSerializerOptions { IncludeFields = true });
+			} catch (JsonException e) {
+				throw new System.ArgumentException(e.Message);
+			}
+		}
 	}
 
 	public enum RuntimePlatform { Android, IPhonePlayer }

@@ -146,10 +146,12 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void CrossPromotionOfThisGameItselfSetsNothing() {
+	public void CrossPromotionOfThisGameItselfOrAFailedRequestSetsNothing() {
 		Constants.CrossPromotionGameUrl = null;
-		byte[] answer = Encoding.UTF8.GetBytes("{\"packageName\":\"" + Constants.PakageName + "\"}");
-		NewAdsManager().OnRequestFinished(null, new HTTPResponse(answer));
+		AdsManager ads = NewAdsManager();
+		ads.OnRequestFinished(null, new HTTPResponse(Encoding.UTF8.GetBytes("{\"packageName\":\"" + Constants.PakageName + "\"}")));
+		ads.OnRequestFinished(null, null);
+		ads.OnRequestFinished(null, new HTTPResponse(Encoding.UTF8.GetBytes("<html>Service Unavailable</html>")));
 		Assert.Null(Constants.CrossPromotionGameUrl);
 	}
 }
