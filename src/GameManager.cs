@@ -25,7 +25,7 @@ public class GameManager : MonoBehaviour {
 		Constants.GameStartTime=0;
 		Constants.isCameraAnimation=true;
 
-		hudMenu = GameObject.FindGameObjectWithTag ("HudMenu").gameObject;
+		hudMenu = GameObject.FindGameObjectWithTag ("HudMenu");
 		SetTractorPosition ();
 		SetCamera ();
 		AudioListener.volume = 1;
@@ -61,63 +61,63 @@ public class GameManager : MonoBehaviour {
 		// placed it. A yaw of 450 ends up facing the same way as 90.
 		switch (PlayerPrefs.GetInt ("CurrentLevel", 0)) {
 		case 1:
-			GameObject.FindGameObjectWithTag ("Player").gameObject.transform.position = new Vector3 (12.1f, -7.3f, 36.3f);
+			GameObject.FindGameObjectWithTag ("Player").transform.position = new Vector3 (12.1f, -7.3f, 36.3f);
 			GameObject.FindGameObjectWithTag ("Player").transform.eulerAngles = new Vector3 (0, 180, 0);
 			break;
 		case 2:
-			GameObject.FindGameObjectWithTag ("Player").gameObject.transform.position = new Vector3 (12.1f, -7.3f, 36.3f);
+			GameObject.FindGameObjectWithTag ("Player").transform.position = new Vector3 (12.1f, -7.3f, 36.3f);
 			GameObject.FindGameObjectWithTag ("Player").transform.eulerAngles = new Vector3 (0, 180, 0);
 			break;
 		case 3:
-			GameObject.FindGameObjectWithTag ("Player").gameObject.transform.position = new Vector3 (0.99f, -7.3f, -16.71f);
+			GameObject.FindGameObjectWithTag ("Player").transform.position = new Vector3 (0.99f, -7.3f, -16.71f);
 			GameObject.FindGameObjectWithTag ("Player").transform.eulerAngles = new Vector3 (0, 270, 0);
 			break;
 		case 4:
-			GameObject.FindGameObjectWithTag ("Player").gameObject.transform.position = new Vector3 (-1.79f, -7.3f, -41.78f);
+			GameObject.FindGameObjectWithTag ("Player").transform.position = new Vector3 (-1.79f, -7.3f, -41.78f);
 			GameObject.FindGameObjectWithTag ("Player").transform.eulerAngles = new Vector3 (0, 360, 0);
 			break;
 		case 5:
-			GameObject.FindGameObjectWithTag ("Player").gameObject.transform.position = new Vector3 (-1.65f, -7.3f, -40.44f);
+			GameObject.FindGameObjectWithTag ("Player").transform.position = new Vector3 (-1.65f, -7.3f, -40.44f);
 			GameObject.FindGameObjectWithTag ("Player").transform.eulerAngles = new Vector3 (0, 360, 0);
 			break;
 		case 6:
-			GameObject.FindGameObjectWithTag ("Player").gameObject.transform.position =new Vector3 (-12.21f, -7.3f, -52.1f);
+			GameObject.FindGameObjectWithTag ("Player").transform.position =new Vector3 (-12.21f, -7.3f, -52.1f);
 			GameObject.FindGameObjectWithTag ("Player").transform.eulerAngles = new Vector3 (0, 360, 0);
 			break;
 		case 7:
-			GameObject.FindGameObjectWithTag ("Player").gameObject.transform.position =new Vector3 (-60.63f, -7.3f, 7.92f);
+			GameObject.FindGameObjectWithTag ("Player").transform.position =new Vector3 (-60.63f, -7.3f, 7.92f);
 			GameObject.FindGameObjectWithTag ("Player").transform.eulerAngles = new Vector3 (0, 450, 0);
 			break;
 		case 8:
-			GameObject.FindGameObjectWithTag ("Player").gameObject.transform.position =new Vector3 (-63.6f, -7.3f, -38.63f);
+			GameObject.FindGameObjectWithTag ("Player").transform.position =new Vector3 (-63.6f, -7.3f, -38.63f);
 			GameObject.FindGameObjectWithTag ("Player").transform.eulerAngles = new Vector3 (0, 450, 0);
 			break;
 		case 9:
-			GameObject.FindGameObjectWithTag ("Player").gameObject.transform.position = new Vector3 (54.60302f, -7.3f,-56.6385f);
+			GameObject.FindGameObjectWithTag ("Player").transform.position = new Vector3 (54.60302f, -7.3f,-56.6385f);
 			GameObject.FindGameObjectWithTag ("Player").transform.eulerAngles = new Vector3 (0, 90, 0);
 			break;
 		case 10:
-			GameObject.FindGameObjectWithTag ("Player").gameObject.transform.position = new Vector3 (-66.73f, -7.3f,5.73f);
+			GameObject.FindGameObjectWithTag ("Player").transform.position = new Vector3 (-66.73f, -7.3f,5.73f);
 			GameObject.FindGameObjectWithTag ("Player").transform.eulerAngles = new Vector3 (0, 450, 0);
 			break;
 		case 11:
-			GameObject.FindGameObjectWithTag ("Player").gameObject.transform.position =new Vector3 (57.24f, -7.3f,-62.6f);	
+			GameObject.FindGameObjectWithTag ("Player").transform.position =new Vector3 (57.24f, -7.3f,-62.6f);	
 			GameObject.FindGameObjectWithTag ("Player").transform.eulerAngles = new Vector3 (0, 360, 0);
 			break;
 		case 12:
-			GameObject.FindGameObjectWithTag ("Player").gameObject.transform.position =new Vector3 (60.4f, -7.3f,12.23f);	
+			GameObject.FindGameObjectWithTag ("Player").transform.position =new Vector3 (60.4f, -7.3f,12.23f);	
 			GameObject.FindGameObjectWithTag ("Player").transform.eulerAngles = new Vector3 (0, 360, 0);
 			break;
 		case 13:
-			GameObject.FindGameObjectWithTag ("Player").gameObject.transform.position =new Vector3 (23.4f, -7.3f,26.3f);	
+			GameObject.FindGameObjectWithTag ("Player").transform.position =new Vector3 (23.4f, -7.3f,26.3f);	
 			GameObject.FindGameObjectWithTag ("Player").transform.eulerAngles = new Vector3 (0, 360, 0);
 			break;
 		case 14:
-			GameObject.FindGameObjectWithTag ("Player").gameObject.transform.position =new Vector3 (40.3f, -7.3f,19.29f);	
+			GameObject.FindGameObjectWithTag ("Player").transform.position =new Vector3 (40.3f, -7.3f,19.29f);	
 			GameObject.FindGameObjectWithTag ("Player").transform.eulerAngles = new Vector3 (0, 360, 0);
 			break;
 		case 15:
-			GameObject.FindGameObjectWithTag ("Player").gameObject.transform.position =new Vector3(-1.59f, -7.3f,-34.62f);	
+			GameObject.FindGameObjectWithTag ("Player").transform.position =new Vector3(-1.59f, -7.3f,-34.62f);	
 			GameObject.FindGameObjectWithTag ("Player").transform.eulerAngles = new Vector3 (0, 180, 0);
 			break;
 		default:

@@ -32,8 +32,6 @@ namespace UnityEngine {
 			scene.Add(this);
 		}
 
-		public GameObject gameObject => this;
-
 		public void SetActive(bool value) => activeSelf = value;
 
 		public T AddComponent<T>() where T : MonoBehaviour, new() {
