@@ -59,16 +59,16 @@ public class AdsManager : MonoBehaviour {
 		
 		// Each banner is fetched on its own, and its sprite is set whenever that response arrives,
 		// in any order. The pivot (0,0) is the bottom-left corner.
-		new HTTPRequest(new Uri(downloadedCPData.mainMenuAdLink.ToString()) ,(request1, response1) => {
+		new HTTPRequest(new Uri(downloadedCPData.mainMenuAdLink) ,(request1, response1) => {
 			
 			if(response1!=null)
 				Constants.MenuAdsSprite=Sprite.Create(response1.DataAsTexture2D,new Rect(0,0,response1.DataAsTexture2D.width,response1.DataAsTexture2D.height),new Vector2(0,0));}).Send();
 		
-		new HTTPRequest(new Uri(downloadedCPData.subMenuHorozontalAdLink.ToString()) ,(request1, response1) => {
+		new HTTPRequest(new Uri(downloadedCPData.subMenuHorozontalAdLink) ,(request1, response1) => {
 			if(response1!=null)
 				Constants.SubmenuSprite=Sprite.Create(response1.DataAsTexture2D,new Rect(0,0,response1.DataAsTexture2D.width,response1.DataAsTexture2D.height),new Vector2(0,0));}).Send();
 		
-		new HTTPRequest(new Uri(downloadedCPData.quitMenuAdLink.ToString()) ,(request1, response1) => {
+		new HTTPRequest(new Uri(downloadedCPData.quitMenuAdLink) ,(request1, response1) => {
 			if(response1!=null)
 				Constants.QuitAdsSprite=Sprite.Create(response1.DataAsTexture2D,new Rect(0,0,response1.DataAsTexture2D.width,response1.DataAsTexture2D.height),new Vector2(0,0));}).Send();
 	}
