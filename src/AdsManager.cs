@@ -16,7 +16,7 @@ public class AdsManager : MonoBehaviour {
 	/// Starts at 1 and retries only while below 8, so there are at most 7 retries, one second
 	/// apart.
 	/// </summary>
-	int boutupCounter = 1;
+	int bootupCounter = 1;
 	class CrossPromotionDownloadedData{
 		public string packageName;
 		public string mainMenuAdLink;
@@ -127,9 +127,9 @@ public class AdsManager : MonoBehaviour {
 		if (Application.platform == RuntimePlatform.Android) {
 			if (HZInterstitialAd.IsAvailable ()) {
 				HZInterstitialAd.Show ();
-			} else if(boutupCounter <8){ {
+			} else if(bootupCounter <8){ {
 					Invoke("ShowBootupAds",1.0f);
-					boutupCounter++;
+					bootupCounter++;
 				}
 				
 			}
