@@ -127,11 +127,9 @@ public class AdsManager : MonoBehaviour {
 		if (Application.platform == RuntimePlatform.Android) {
 			if (HZInterstitialAd.IsAvailable ()) {
 				HZInterstitialAd.Show ();
-			} else if(bootupCounter <8){ {
-					Invoke("ShowBootupAds",1.0f);
-					bootupCounter++;
-				}
-				
+			} else if(bootupCounter <8){
+				Invoke("ShowBootupAds",1.0f);
+				bootupCounter++;
 			}
 		}
 	}
